@@ -64,7 +64,7 @@ public static class Program
         foreach (Text text in GameObject.FindObjectsOfType<Text>())
         {
             if (text.enabled && text.color.a >= 0.005f)
-                shown += Format(" | {0}: \"{1}\" alpha {2:0.00}", text.gameObject.name, text.text, text.color.a);
+                shown += Format(" | {0}: \"{1}\" alpha {2:0.00}", text.gameObject.name, text.text, Math.Min(text.color.a, 1));
         }
         foreach (LineRenderer line in GameObject.FindObjectsOfType<LineRenderer>())
         {

@@ -28,6 +28,8 @@ public class SetAchievment : MonoBehaviour {
 	}
     public void BirdKilled()
     {
+        alpha = 4;
+        txt.text = "BIRD KILLED";
     }
     public void Lost()
     {
