@@ -101,6 +101,7 @@ namespace UnityEngine
                 script.started = true;
                 script.Call("Start");
             }
+            // Checked as it goes: a scene loaded by an Update ends the old scene's scripts at once.
             foreach (MonoBehaviour script in scripts.Where(s => GameObject.scene.Contains(s.gameObject)))
                 script.Call("Update");
             Input.Clear();
