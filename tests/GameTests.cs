@@ -88,7 +88,7 @@ public class GameTests
     }
 
     [Fact]
-    public void AShotJustAfterAKnockKillsTheBirdAheadAndRAfterTheWinPlaysAgain()
+    public void AShotJustAfterAKnockKillsTheBirdAheadAndAfterTheWinNoShotLosesAndRPlaysAgain()
     {
         Program.Load("blindBirdHunt");
         WaitForKnock();
@@ -96,6 +96,11 @@ public class GameTests
         Assert.True(Find<birdBehave>("Bird1").isDead());
         Assert.Equal("BIRD KILLED", Find<Text>("Text").text);
         Assert.True(Find<Text>("WinText").enabled);
+        Program.Command("wait 4.1");
+        Program.Command("click");
+        Assert.Equal("gun shot", Find<AudioSource>("Main Camera").clip.name);
+        Assert.Equal("BIRD KILLED", Find<Text>("Text").text);
+        Assert.False(Find<Text>("LostText").enabled);
         Program.Command("key R");
         Assert.False(Find<Text>("WinText").enabled);
     }
@@ -154,6 +159,10 @@ public class GameTests
             Assert.Equal(shot, birds.Count(b => b.isDead()));
         }
         Assert.True(Find<Text>("WinText").enabled);
+        Program.Command("wait 4.1");
+        Program.Command("click");
+        Assert.Equal("BIRD KILLED", Find<Text>("Text").text);
+        Assert.False(Find<Text>("LostText").enabled);
     }
 
     [Fact]

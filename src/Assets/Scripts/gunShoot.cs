@@ -68,7 +68,8 @@ public class gunShoot : MonoBehaviour
             }
             else
             {
-                text.Lost();
+                if (birdCount > 0)
+                    text.Lost();
                 IndustryText.Lost();
             }
         }

@@ -98,7 +98,8 @@ public class gunShoot2 : MonoBehaviour
             }
             else
             {
-                text.Lost();
+                if (birdCount > 0)
+                    text.Lost();
                 IndustryText.Lost();
             }
         }

@@ -49,7 +49,7 @@ public class lostText : MonoBehaviour {
 	}
     public void Lost()
     {
-        if (!lost)
+        if (!lost && !won)
         {
             line.SetWidth(.001f, .1f);
             line.SetPosition(0, player.transform.position + player.transform.forward);
